@@ -1,0 +1,6 @@
+using System;
+
+public interface IAdHandler
+{
+    void Show(Action<string> onAdCompleted);
+}

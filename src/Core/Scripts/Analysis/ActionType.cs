@@ -1,0 +1,11 @@
+namespace WelbeVel.Analysis {
+    public enum ActionType {
+        Unknown,
+        Start,
+        Complete,
+        Fail,
+        Click,
+        Show,
+        Purchase
+    }
+}

@@ -1,0 +1,8 @@
+namespace WelbeVel.Analysis {
+    public enum AdType {
+        Interstitial,
+        Video,
+        Rewarded,
+        Banner
+    }
+}

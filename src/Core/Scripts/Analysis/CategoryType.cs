@@ -1,0 +1,9 @@
+namespace WelbeVel.Analysis {
+    public enum CategoryType {
+        Unknown,
+        Game,
+        Level,
+        AD,
+        IAP
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface ISceneLoader
+{
+    AsyncOperation LoadSceneAsync(string name, LoadMode loadMode);
+    AsyncOperation LoadSceneAsync(int index, LoadMode loadMode);
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's Component: a part of a GameObject.
+namespace UnityEngine {
+    public class Component : Object {
+        public GameObject gameObject { get; internal set; }
+
+        public T GetComponent<T>() {
+            return gameObject.GetComponent<T>();
+        }
+    }
+}

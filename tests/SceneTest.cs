@@ -1,0 +1,21 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The Unity stand-in is one engine for the whole process, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from nothing, with the build's scene list, and reads the log that the scripts write.
+public abstract class SceneTest {
+    readonly StringWriter _log = new StringWriter();
+
+    protected SceneTest() {
+        Host.Reset("Splash", "Home", "Level1", "Level2");
+        Console.SetOut(_log);
+    }
+
+    protected string Log {
+        get { return _log.ToString(); }
+    }
+}
