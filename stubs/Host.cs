@@ -38,7 +38,7 @@ namespace UnityEngine {
                     }
                 }
             }
-            foreach (string phase in new[] { "Start", "Update", "Coroutines", "OnGUI" }) {
+            foreach (string phase in new[] { "Coroutines", "Start", "Update", "OnGUI" }) {
                 foreach (MonoBehaviour behaviour in behaviours) {
                     behaviour.Tick(phase);
                 }
