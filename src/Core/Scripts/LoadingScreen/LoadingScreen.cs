@@ -136,7 +136,7 @@ public class LoadingScreen : MonoBehaviour
         AsyncOperation progress = index == -1 ? _sceneLoader.LoadSceneAsync(name, LoadMode.Single) : 
                                                 _sceneLoader.LoadSceneAsync(index, LoadMode.Single);
         while(!progress.isDone) {
-            _currentProgress = progress.progress;
+            _currentProgress = progress.progress * 100.0f;
             yield return progress.isDone;
         }
         _currentProgress = 100.0f;
