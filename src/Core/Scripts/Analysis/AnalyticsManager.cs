@@ -56,6 +56,7 @@ namespace WelbeVel.Analysis {
         }
 
         public void SendIAPEvent(ActionType actionType) {
+            onSendEvent(CategoryType.IAP, actionType, null);
         }
 
         #endregion
