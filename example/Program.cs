@@ -41,10 +41,10 @@ test.LoadingScreen = loading;
 
 GameObject analytics = new GameObject("Analytics", scene);
 analytics.AddComponent<AnalyticsManager>().DEBUG = true;
-Analytics(CategoryType.Game, ActionType.Start, null, "_levelName", string.Empty);
+Analytics(CategoryType.Game, ActionType.Start, null);
 Analytics(CategoryType.Level, ActionType.Start, "Play", "_levelName", "Level1");
 Analytics(CategoryType.AD, ActionType.Show, "Ad", "_adType", AdType.Interstitial);
-Analytics(CategoryType.IAP, ActionType.Purchase, "Buy", "_levelName", string.Empty);
+Analytics(CategoryType.IAP, ActionType.Purchase, "Buy");
 
 SwitchScene switchScene = new GameObject("SwitchScene", scene).AddComponent<SwitchScene>();
 UiButton("Home").onClick.AddListener(() => switchScene.LoadLevel("Home"));
@@ -93,11 +93,13 @@ Button UiButton(string name) {
     return buttons[name];
 }
 
-void Analytics(CategoryType category, ActionType action, string button, string field, object value) {
+void Analytics(CategoryType category, ActionType action, string button, string field = null, object value = null) {
     AnalyticsBehaviour behaviour = analytics.AddComponent<AnalyticsBehaviour>();
     Host.SetField(behaviour, "_category", category);
     Host.SetField(behaviour, "_actionType", action);
     Host.SetField(behaviour, "_onStart", button == null);
     Host.SetField(behaviour, "_button", button == null ? null : UiButton(button));
-    Host.SetField(behaviour, field, value);
+    if (field != null) {
+        Host.SetField(behaviour, field, value);
+    }
 }
