@@ -70,7 +70,7 @@ public class LoadingScreenTests : SceneTest {
     }
 
     [Fact]
-    public void FakeLoadingShowsTheScreenForItsDurationOfAtLeastOneSecond() {
+    public void FakeLoadingShowsTheScreenForItsDurationOfAtLeastOneSecondOrARandomOneAroundIt() {
         Animation<StaticLoading>("Static");
         TestLoadingScreen test = new GameObject("Test", _scene).AddComponent<TestLoadingScreen>();
         test.LoadingScreen = _loading;
@@ -89,13 +89,8 @@ public class LoadingScreenTests : SceneTest {
         Assert.True(_screen.activeSelf);
         Host.Run(0.4f);
         Assert.False(_screen.activeSelf);
-    }
 
-    [Fact]
-    public void RandomizedFakeLoadingDrawsItsDurationWithinOneAndAHalfSecondsOfTheGivenOne() {
-        Animation<StaticLoading>("Static");
-        StartScene();
-
+        // Randomized, the duration is drawn within 1.5 s of the given one.
         HashSet<int> frames = new HashSet<int>();
         for (int run = 0; run < 5; run++) {
             _loading.ShowFakeLoadingScreen(3f, false, true);
