@@ -4,13 +4,6 @@ using WelbeVel.Analysis;
 using Xunit;
 
 public class AnalyticsTests : SceneTest {
-    readonly GameObject _scene;
-
-    public AnalyticsTests() {
-        _scene = new GameObject("Scene");
-        _scene.SetActive(false);
-    }
-
     AnalyticsBehaviour Behaviour(CategoryType category, ActionType action, bool onStart, Button button = null) {
         AnalyticsBehaviour behaviour = _scene.AddComponent<AnalyticsBehaviour>();
         Host.SetField(behaviour, "_category", category);

@@ -7,13 +7,10 @@ public class LoadingScreenTests : SceneTest {
     const string AdSuccess = "Ad status : Ad is showed succesfully";
 
     // A scene as Unity loads it: its objects made inactive, their serialized fields set, then activated.
-    readonly GameObject _scene;
     readonly LoadingScreen _loading;
     readonly GameObject _screen;
 
     public LoadingScreenTests() {
-        _scene = new GameObject("Scene");
-        _scene.SetActive(false);
         _loading = new GameObject("LoadingScreen", _scene).AddComponent<LoadingScreen>();
         _screen = new GameObject("Screen", _loading.gameObject);
         _screen.SetActive(false);
