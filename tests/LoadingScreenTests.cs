@@ -67,6 +67,15 @@ public class LoadingScreenTests : SceneTest {
     }
 
     [Fact]
+    public void ASecondLoadingScreenLeavesTheFirstAsTheInstance() {
+        Animation<StaticLoading>("Static");
+        StartScene();
+
+        new GameObject("LoadingScreen", _scene).AddComponent<LoadingScreen>();
+        Assert.Same(_loading, LoadingScreen.Instance);
+    }
+
+    [Fact]
     public void FakeLoadingShowsTheScreenForItsDurationOfAtLeastOneSecondOrARandomOneAroundIt() {
         Animation<StaticLoading>("Static");
         TestLoadingScreen test = new GameObject("Test", _scene).AddComponent<TestLoadingScreen>();

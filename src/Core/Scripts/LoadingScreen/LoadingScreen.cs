@@ -66,6 +66,7 @@ public class LoadingScreen : MonoBehaviour
     void Awake() {
         if(_instance != null) {
             Destroy(this);
+            return;
         }
 
         _instance = this;
