@@ -34,13 +34,13 @@ namespace WelbeVel.Analysis {
 
         void OnEnable() {
             if (_button != null) {
-                _button.onClick.AddListener(new UnityEngine.Events.UnityAction(onClick));
+                _button.onClick.AddListener(onClick);
             }
         }
 
         void OnDisable() {
             if (_button != null) {
-                _button.onClick.RemoveListener(new UnityEngine.Events.UnityAction(onClick));
+                _button.onClick.RemoveListener(onClick);
             }
         }
         // Use this for initialization
