@@ -59,9 +59,7 @@ namespace WelbeVel.Analysis {
         }
 
         void onClick() {
-            CategoryType analyticsType = _category;
-
-            switch (analyticsType) {
+            switch (_category) {
                 case CategoryType.Unknown:
                     break;
                 case CategoryType.Game:

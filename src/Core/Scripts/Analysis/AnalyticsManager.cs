@@ -72,7 +72,7 @@ namespace WelbeVel.Analysis {
                 case CategoryType.Unknown:
                     break;
                 case CategoryType.Level:
-                    extra = (ReturnExtraParameters(extraParams, 0));
+                    extra = ReturnExtraParameters(extraParams, 0);
                     category = string.Format("{0} : {1}", categoryType.ToString(), extra);
                     break;
                 case CategoryType.Game:
@@ -80,7 +80,7 @@ namespace WelbeVel.Analysis {
                     category = categoryType.ToString();
                     break;
                 case CategoryType.AD:
-                    eventLabel = (ReturnExtraParameters(extraParams, 0));
+                    eventLabel = ReturnExtraParameters(extraParams, 0);
                     category = categoryType.ToString();
                     break;
                 case CategoryType.IAP:

@@ -25,7 +25,7 @@ public class ProgressAnimation : LoadingAnimation
             }
 
             if (Image != null) {
-                Image.fillAmount = (counter)/100.0f;
+                Image.fillAmount = counter / 100.0f;
             }
             yield return null;
         }
